@@ -43,6 +43,21 @@ namespace MyMCBBS
             mainViewModel = this.DataContext as MainViewModel;
             ShowNotifyIcon();
             App.Settings.Load();      //読み込み
+            PlaySoundToggleButton.IsChecked = App.Settings.PlaySound;
+            SuperModeToggleButton.IsChecked = App.Settings.SuperMode;
+            InternalTimeComboBox.SelectedIndex = App.Settings.InternalTimeSelectedIndex;
+            foreach (string word in App.Settings.BlockWords)
+            {
+                BlockWordsList.Items.Add(new ListBoxItem() { Content = word });
+            }
+            System.Windows.Controls.Label[] customTitles = { Custom1Title, Custom2Title, Custom3Title, Custom4Title };
+            for (int i = 0; i < customTitles.Length; i++)
+            {
+                if (App.Settings.CustomBoards[i] != null)
+                {
+                    customTitles[i].Content = App.Settings.CustomBoards[i].BoardName;
+                }
+            }
             App.PostsOperator = new PostsOperator();
             App.PostsOperator.Start();
             // Runs off the UI thread so the constructor returns and the window can show. It waits
