@@ -69,16 +69,17 @@ namespace ForumServer
             HttpListenerRequest request = context.Request;
             NameValueCollection query = HttpUtility.ParseQueryString(request.Url.Query);
             string board = query["fid"] ?? string.Empty;
+            bool api = request.Url.AbsolutePath.EndsWith("/api/mobile/index.php");
             string answer;
             if (request.Url.AbsolutePath.EndsWith("/version"))
             {
                 answer = version.ToString();
             }
-            else if (request.Url.AbsolutePath.EndsWith("/api/mobile/index.php") && query["module"] == "forumdisplay")
+            else if (api && query["module"] == "forumdisplay")
             {
                 answer = ThreadList(board);
             }
-            else if (request.Url.AbsolutePath.EndsWith("/api/mobile/index.php") && query["module"] == "newthread" && request.HttpMethod == "POST")
+            else if (api && query["module"] == "newthread" && request.HttpMethod == "POST")
             {
                 using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 {
