@@ -31,6 +31,10 @@ namespace MyMCBBS
 
         private NotifyIcon notifyIcon;  //通知栏图标
         private bool initialization = true;
+        private System.Timers.Timer timeTimer;
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Startup order matters: the tray icon must exist before the delayed balloon tip below,
@@ -527,12 +531,13 @@ namespace MyMCBBS
 
         #region 设置
         /// <summary>
-        /// A new timer is made each time the label loads and is never stopped. "hh" gives 12-hour
+        /// Each time the label loads the previous timer is disposed and a new one made. "hh" gives 12-hour
         /// time with no AM/PM, so for example 15:04:05 shows as 03:04:05.
         /// </summary>
         private void TimeLabel_Loaded(object sender, RoutedEventArgs e)
         {
-            System.Timers.Timer timeTimer = new System.Timers.Timer(1000);
+            timeTimer?.Dispose();
+            timeTimer = new System.Timers.Timer(1000);
             timeTimer.Elapsed += (s, ex) =>
             {
                 Dispatcher.Invoke(() =>
@@ -884,15 +889,19 @@ namespace MyMCBBS
             Random rnd = new Random();
             if (rnd.Next(2) == 0)
             {
+                IntPtr hBitmap = Properties.Resources._22flap.GetHbitmap();
                 CustomBlockImage.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                Properties.Resources._22flap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty,
+                hBitmap, IntPtr.Zero, Int32Rect.Empty,
                 BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);
             }
             else
             {
+                IntPtr hBitmap = Properties.Resources._33.GetHbitmap();
                 CustomBlockImage.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                Properties.Resources._33.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty,
+                hBitmap, IntPtr.Zero, Int32Rect.Empty,
                 BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);
             }
         }
         #endregion
