@@ -154,7 +154,7 @@ namespace MyMCBBS
                 {
                     Content = reward,
                     Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0xEF, 0x6E, 0x53)),
-                    FontWeight = FontWeight.FromOpenTypeWeight(500)
+                    FontWeight = FontWeights.Medium
                 };
                 var titleLabel = new System.Windows.Controls.Label
                 {
