@@ -284,7 +284,7 @@ namespace MyMCBBS
             // are cut lower above.
             void AddChipToStackPanel(Chip chipToAdd, ref StackPanel stackPanel)
             {
-                stackPanel.Children.Insert(0, chip);
+                stackPanel.Children.Insert(0, chipToAdd);
                 if (stackPanel.Children.Count > 15)
                 {
                     stackPanel.Children.RemoveAt(stackPanel.Children.Count - 1);
